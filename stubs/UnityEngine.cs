@@ -229,17 +229,9 @@ namespace UnityEngine {
 		}
 	}
 
+	// Nothing here reads where a label stands, so a rectangle keeps none of its values.
 	public struct Rect {
-		public float x;
-		public float y;
-		public float width;
-		public float height;
-
 		public Rect(float iX, float iY, float iWidth, float iHeight) {
-			x = iX;
-			y = iY;
-			width = iWidth;
-			height = iHeight;
 		}
 	}
 
