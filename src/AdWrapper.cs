@@ -58,12 +58,9 @@ public class AdWrapper : MonoBehaviour {
 				adMobInterstitial.Show();
 				return true;
 			}
-			else {
-				// An interstitial that is not ready is thrown away and requested again, so a later
-				// call can show it.
-				if (adMobInterstitial != null) {
-					adMobInterstitial.Destroy();
-				}
+			else if (adMobInterstitial == null) {
+				// An interstitial that failed to load was dropped, so it is requested again and a
+				// later call can show it; one that is still loading is left to finish.
 				RequestAdMobInterstitial();
 			}
 		}
@@ -144,7 +141,7 @@ public class AdWrapper : MonoBehaviour {
 	}
 	
 	private String GetAdMobBannerID() {
-		return kAdMobBannerID;
+		return kAdMobBannerAndroidID;
 	}
 	
 	private void RequestAdMobInterstitial() {

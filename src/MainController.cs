@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Drives the egg's growth, warmth timer, tutorials, options panel, ads and the cold-egg reminder;
@@ -297,9 +298,11 @@ public class MainController : MonoBehaviour {
 		tutorial2.SetActive(!IsTutorial1Enabled() && IsTutorial2Enabled());
 		tutorial3.SetActive(!IsTutorial1Enabled() && !IsTutorial2Enabled() && IsTutorial3Enabled());
 		// On Android, Escape is the back key; the reminder is scheduled before quitting because
-		// the app exits here.
+		// the app exits here, and, as on pause, only if the egg has not hatched.
 		if (Input.GetKeyDown(KeyCode.Escape)) {
-			ScheduleNotification();
+			if (!IsHatched()) {
+				ScheduleNotification();
+			}
 			Application.Quit();
 		}
 	}
@@ -370,13 +373,14 @@ public class MainController : MonoBehaviour {
 	}
 
 	void UpdateLastHeatingTime() {
-		PlayerPrefs.SetString("LastHeatTime", DateTime.UtcNow.ToString());
+		PlayerPrefs.SetString("LastHeatTime", DateTime.UtcNow.ToString(CultureInfo.InvariantCulture));
 	}
 	float GetTimeSinceLastHeating() {
 		DateTime date2 = DateTime.UtcNow;
-		// If no time was ever stored, the default is now, so the elapsed time is about zero.
-		TimeSpan difference = date2.Subtract(DateTime.Parse(PlayerPrefs.GetString("LastHeatTime", DateTime.UtcNow.ToString())));
-		return (float)difference.TotalSeconds;
+		// If no time was ever stored, the default is now, so the elapsed time is about zero; a
+		// clock set back counts as no time away.
+		TimeSpan difference = date2.Subtract(DateTime.Parse(PlayerPrefs.GetString("LastHeatTime", DateTime.UtcNow.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture));
+		return Mathf.Max(0, (float)difference.TotalSeconds);
 	}
 	void UpdateGrow() {
 		// The egg only grows while warm, so time away adds at most the heat that was left. After 5

@@ -67,7 +67,7 @@ public class AdWrapperTests : GameTest {
 		ads = LoadAdWrapper(false, "", "");
 		Assert.Contains("AdMob Banner Failed to load!", Log);
 		Assert.False(ads.IsDisplayingSmallBanner());
-		ads.kAdMobBannerID = "banner";
+		ads.kAdMobBannerAndroidID = "banner";
 		ads.ShowBanner();
 		Assert.Contains("AdMob Banner Loaded!", Log);
 		Assert.True(ads.IsDisplayingSmallBanner());

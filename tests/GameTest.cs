@@ -81,7 +81,7 @@ public abstract class GameTest {
 			ads = new GameObject("AdWrapper").AddComponent<AdWrapper>();
 			ads.hasFullscreenBanner = iFullscreen;
 			ads.kAdMobInterstitialAndroidID = iInterstitialId;
-			ads.kAdMobBannerID = iBannerId;
+			ads.kAdMobBannerAndroidID = iBannerId;
 		});
 		return ads;
 	}

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -116,6 +117,25 @@ public class MainControllerTests : GameTest {
 		Host.Pause(false);
 		Assert.InRange(Age, 3 * 3600 + 1200, 3 * 3600 + 1201);
 		Assert.InRange(Heat, 2399, 2400);
+
+		// A clock set back adds no heat and takes no age, and a time kept under one locale reads
+		// under another; each resume adds only the second or so that it rounds off.
+		float age = Age, heat = Heat;
+		PlayerPrefs.SetString("LastHeatTime", DateTime.UtcNow.AddHours(1).ToString());
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		try {
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			Host.Pause(true);
+			Host.Pause(false);
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			Host.Pause(true);
+			Host.Pause(false);
+		}
+		finally {
+			CultureInfo.CurrentCulture = culture;
+		}
+		Assert.InRange(Age, age, age + 2);
+		Assert.InRange(Heat, heat - 2, heat);
 	}
 
 	[Fact]
