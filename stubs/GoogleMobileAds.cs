@@ -15,7 +15,6 @@ namespace GoogleMobileAds.Api {
 	}
 
 	public class AdFailedToLoadEventArgs : EventArgs {
-		public string Message;
 	}
 
 	// No ad network reads a request here, so the builder keeps none of its tags.
@@ -47,7 +46,7 @@ namespace GoogleMobileAds.Api {
 		}
 		public void LoadAd(AdRequest iRequest) {
 			if (adUnitId == String.Empty) {
-				OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No ad unit id" });
+				OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs());
 				return;
 			}
 			loaded = true;
@@ -86,7 +85,7 @@ namespace GoogleMobileAds.Api {
 		}
 		public void LoadAd(AdRequest iRequest) {
 			if (adUnitId == String.Empty) {
-				OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No ad unit id" });
+				OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs());
 				return;
 			}
 			Console.WriteLine("Banner " + adUnitId + " shows at the " + position);

@@ -1,7 +1,6 @@
 // A plain stand-in for the Prime31 notification plug-in, which can't be had here: no device shows the
-// notifications. It keeps the scheduled ones in memory under new ids and prints what it does.
+// notifications. It gives each scheduled one a new id and prints what it does.
 using System;
-using System.Collections.Generic;
 
 namespace Prime31 {
 	public class AndroidNotificationConfiguration {
@@ -19,16 +18,14 @@ namespace Prime31 {
 	}
 
 	public static class EtceteraAndroid {
-		static readonly Dictionary<int, AndroidNotificationConfiguration> scheduled = new Dictionary<int, AndroidNotificationConfiguration>();
 		static int lastId;
 
 		public static int scheduleNotification(AndroidNotificationConfiguration iNotification) {
-			scheduled[++lastId] = iNotification;
+			++lastId;
 			Console.WriteLine("Notification " + lastId + " scheduled in " + iNotification.secondsFromNow + " s: " + iNotification.title + " / " + iNotification.subtitle + " / " + iNotification.tickerText);
 			return lastId;
 		}
 		public static void cancelNotification(int iId) {
-			scheduled.Remove(iId);
 			Console.WriteLine("Notification " + iId + " cancelled");
 		}
 	}
