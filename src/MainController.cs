@@ -376,10 +376,9 @@ public class MainController : MonoBehaviour {
 		PlayerPrefs.SetString("LastHeatTime", DateTime.UtcNow.ToString(CultureInfo.InvariantCulture));
 	}
 	float GetTimeSinceLastHeating() {
-		DateTime date2 = DateTime.UtcNow;
 		// If no time was ever stored, the default is now, so the elapsed time is about zero; a
 		// clock set back counts as no time away.
-		TimeSpan difference = date2.Subtract(DateTime.Parse(PlayerPrefs.GetString("LastHeatTime", DateTime.UtcNow.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture));
+		TimeSpan difference = DateTime.UtcNow.Subtract(DateTime.Parse(PlayerPrefs.GetString("LastHeatTime", DateTime.UtcNow.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture));
 		return Mathf.Max(0, (float)difference.TotalSeconds);
 	}
 	void UpdateGrow() {
