@@ -483,7 +483,7 @@ public class MainController : MonoBehaviour {
 
             // The reminder fires when the heat left runs out; the heat is cut down to whole
             // seconds.
-            Prime31.AndroidNotificationConfiguration notReceived = new Prime31.AndroidNotificationConfiguration(
+            Prime31.AndroidNotificationConfiguration notification = new Prime31.AndroidNotificationConfiguration(
 	                (long)GetHeatDuration(),
 			"I\'m getting cold",
 			"Warm me now?",
@@ -491,6 +491,6 @@ public class MainController : MonoBehaviour {
 		        );
 
 		// The new ID is stored so the reminder can be cancelled on resume or replaced.
-		PlayerPrefs.SetInt("NotificationID", Prime31.EtceteraAndroid.scheduleNotification( notReceived )  );
+		PlayerPrefs.SetInt("NotificationID", Prime31.EtceteraAndroid.scheduleNotification( notification )  );
         }
 }
